@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; the component has no effect beyond being present.
+/// </summary>
+public class GoogleIABEventListener : MonoBehaviour {
+}
