@@ -17,7 +17,9 @@ public class Check_Cam_Path : MonoBehaviour {
 		SA.enabled = false;
 
 		SA = this.GetComponent<SplineAnimator> ();
-		
+
+		// Runs once every Start of the level scene has run.
+		Invoke ("Enable_Walkthrough", 0f);
 	}
 
 	/// <summary>
