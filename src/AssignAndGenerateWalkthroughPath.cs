@@ -57,12 +57,14 @@ public class AssignAndGenerateWalkthroughPath : MonoBehaviour {
 			CurrentPath.transform.SetParent (CurrentTrackPath.transform);
 			PathObjs.Add (CurrentPath);
 
-			// Names are zero-padded to three digits so they sort in track order: 7 gives "007" and
-			// 12 gives "012". From 100 on, the names get four digits.
+			// Names are zero-padded to three digits so they sort in track order: 7 gives "007",
+			// 12 gives "012" and 100 gives "100".
 			if (i < 10) {
 				CurrentPath.name = "00" + i;
-			}else{
+			}else if (i < 100) {
 				CurrentPath.name = "0" + i;
+			}else{
+				CurrentPath.name = i.ToString ();
 			}
 		}
 

@@ -30,7 +30,9 @@ public class Center_Point_Scanner : MonoBehaviour {
 
 			// The first hit marks the start edge. Later hits keep updating the end, so End_Point
 			// holds the last point still over the surface.
-			if (Physics.Raycast (transform.position, Vector3.down, out H)) {
+			if (Physics.Raycast (transform.position, Vector3.down, out RaycastHit Hit)) {
+
+				H = Hit;
 
 				if (Edge_Started == false) {
 
@@ -65,8 +67,8 @@ public class Center_Point_Scanner : MonoBehaviour {
 			}else{
 				
 
-				// The first miss after hits ends the scan. H still holds the last hit, so markers
-				// go at the final edge.
+				// The first miss after hits ends the scan. H holds the last hit (a miss leaves it
+				// as it was), so markers go at the final edge.
 				if (Edge_Started == true) {
 
 					Instantiate (Prefab_Obj, H.point, Quaternion.identity);

@@ -39,6 +39,7 @@ public class Edge_Scanner : MonoBehaviour {
 					// Each found edge stops the scan; Start_Scaning must be set again for the next
 					// object.
 					Current_Obj += 1;
+					Found_Edge = false;
 
 					if (Current_Obj == Obj.Count) {
 						print ("All objects positions are saved for current set");
