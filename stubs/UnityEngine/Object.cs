@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Behaviour,
 // MonoBehaviour): plain C# objects in one static world (see Engine.cs), no native engine behind them.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine {
 
@@ -44,7 +42,6 @@ namespace UnityEngine {
 			return Copy;
 		}
 
-		public static void Destroy (Object obj) { Engine.Destroy (obj); }
 		public static void DestroyImmediate (Object obj) { Engine.Destroy (obj); }
 		public static void DestroyImmediate (Object obj, bool allowDestroyingAssets) { Engine.Destroy (obj); }
 
@@ -72,8 +69,6 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public Transform transform { get; }
 		public GameObject gameObject { get { return this; } }
-
-		public GameObject () : this ("New Game Object") {}
 
 		public GameObject (string name)
 		{
