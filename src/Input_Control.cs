@@ -38,6 +38,7 @@ public class Input_Control : MonoBehaviour {
 	//Set as OnClick() Event for the shoot button
 	public void Hit_Ball()
 	{
+		// Once the shots run out, play goes on only after a continue.
 		if (IsCompleted || (Level_Failed && !ContinueAfterFail) || UM.Shots_Left <= 0) {
 			return;
 		}
