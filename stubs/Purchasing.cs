@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace UnityEngine.Purchasing {
 
 	public enum ProductType { NonConsumable }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 	public enum PurchaseFailureReason { PaymentDeclined }
 	public enum InitializationFailureReason { PurchasingUnavailable }
 

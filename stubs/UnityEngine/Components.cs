@@ -13,7 +13,7 @@ namespace UnityEngine {
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 
-		public Transform parent { get { return Parent; } set { SetParent (value); } }
+		public Transform parent { get { return Parent; } }
 
 		public Vector3 position {
 			get { return Parent == null ? localPosition : Parent.position + Parent.rotation * localPosition; }
