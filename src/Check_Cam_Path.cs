@@ -14,16 +14,17 @@ public class Check_Cam_Path : MonoBehaviour {
 
 		Instantiated_Canvas.gameObject.SetActive(false);
 
-		SA.enabled = false;
-
 		SA = this.GetComponent<SplineAnimator> ();
+
+		SA.enabled = false;
 
 		// Runs once every Start of the level scene has run.
 		Invoke ("Enable_Walkthrough", 0f);
 	}
 
 	/// <summary>
-	/// Level 1 gets no walkthrough; the camera animations are turned off straight away instead.
+	/// Level 1 gets no walkthrough; the camera animations are turned off straight away instead,
+	/// and this component too, so Escape ends no walkthrough later.
 	/// </summary>
 	public void Enable_Walkthrough()
 	{
@@ -38,6 +39,7 @@ public class Check_Cam_Path : MonoBehaviour {
 			Camera.main.transform.localEulerAngles = new Vector3 (25f, 0f, 0f);
 			SA.enabled = true;
 		}else{
+			this.enabled = false;
 			FindObjectOfType<Camera_Animation> ().Disable_Animations ();
 		}
 	}

@@ -35,7 +35,7 @@ public class Construct_Track : MonoBehaviour {
     {
         if (NextTrack){ 
 			Track_Number += 1; 
-			Track_Parent.gameObject.SetActive (false);
+			if (Track_Parent) Track_Parent.gameObject.SetActive (false);
 		}
 
         Current_Track_Number = 0;

@@ -88,7 +88,7 @@ public class DailyRewardManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// The year, then the month, then the day is compared with the last collection; any later value
+	/// The year, then the month, then the day is compared with the last reward; any later value
 	/// opens the popup.
 	/// </summary>
 	void CompareDates()
@@ -114,6 +114,11 @@ public class DailyRewardManager : MonoBehaviour {
 
 	void ShowDailyRewardPopup()
 	{
+		// The date is saved with the grant below, so a launch later the same day grants nothing.
+		PlayerPrefs.SetInt ("RewardDay", TodayDay);
+		PlayerPrefs.SetInt ("RewardMonth", TodayMonth);
+		PlayerPrefs.SetInt ("RewardYear", TodayYear);
+
 		// Up to four collections, the next button becomes current. After that, the fifth button is
 		// granted every day.
 		if (CollectedRewards <= 4) {

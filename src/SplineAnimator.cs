@@ -20,14 +20,14 @@ public class SplineAnimator : MonoBehaviour
         passedTime += Time.deltaTime * speed;
 
         this.transform.position = spline.GetPositionOnSpline(WrapValue(
-                passedTime + offSet * Time.deltaTime,
+                passedTime + offSet,
                 0f,
                 1f,
                 wrapMode
                 ));
 
         this.transform.rotation = spline.GetOrientationOnSpline(WrapValue(
-            passedTime + offSet * Time.deltaTime,
+            passedTime + offSet,
             0f,
             1f,
             wrapMode

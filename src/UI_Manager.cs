@@ -105,6 +105,8 @@ public class UI_Manager : MonoBehaviour
 
     private void Update()
     {       
+#if UNITY_EDITOR
+        // Editor-only keys to try the level result panels.
         if(Input.GetKeyUp(KeyCode.Space))
         {
             Open_Panel_Level_Completed();
@@ -113,6 +115,7 @@ public class UI_Manager : MonoBehaviour
         {
             Open_Panel_Level_Failed();
         }
+#endif
 
 
         T_Shots_Left.text = "Shots Remaining : " + Shots_Left.ToString();

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -44,12 +45,26 @@ public class Level_Jobs_Tests {
 		Assert.True (UM.CR.enabled);
 		Assert.True (UM.GetComponent<Input_Control> ().enabled);
 
-		// Escape ends it at once; level 1 has none.
+		// An offset moves the run along the spline; Escape ends it at once.
 		UM = World.Play (3);
+		World.Find<SplineAnimator> ().offSet = 0.5f;
+		Engine.Run_Frame ();
+		Assert.True (World.Find<Check_Cam_Path> ().transform.position.z > 10f);
 		Input.Release_Key (KeyCode.Escape);
 		Engine.Run_Seconds (3f);
 		Assert.True (UM.Panel_In_Game_UI.activeSelf);
-		Assert.True (World.Play (1).GetComponent<Input_Control> ().enabled);
+
+		// Level 1 has none, also with SA left to Start's lookup, and Escape in play starts none.
+		World.Launch ();
+		SceneManager.sceneLoaded += (S, M) => World.Find<Check_Cam_Path> ().SA = null;
+		World.Load (3);
+		Engine.Run_Seconds (0.3f);
+		UM = World.Find<UI_Manager> ();
+		Assert.True (UM.GetComponent<Input_Control> ().enabled);
+		World.Ball_Enters ("Hole");
+		Input.Release_Key (KeyCode.Escape);
+		Engine.Run_Seconds (1f);
+		Assert.False (UM.Panel_In_Game_UI.activeSelf);
 	}
 
 	[Fact]
@@ -72,6 +87,13 @@ public class Level_Jobs_Tests {
 		Shot.Ball.transform.position = new Vector3 (1f, 0f, 5f);
 		Engine.Run_Frame ();
 		Assert.Equal (Shot.Ball.transform.position, Rig.position);
+
+		// The space and F keys neither complete nor fail the level.
+		foreach (KeyCode Key in new[] { KeyCode.Space, KeyCode.F }) {
+			Input.Release_Key (Key);
+			Engine.Run_Frame ();
+		}
+		Assert.False (UM.Panel_Level_Completed.activeSelf || UM.Panel_Level_Failed.activeSelf);
 	}
 
 	[Fact]

@@ -73,6 +73,10 @@ public class Menu_Jobs_Tests {
 			Assert.Equal (Doubled ? 100 : 50, PlayerPrefs.GetInt ("Credits"));
 			Assert.Equal (Doubled, DRM.PoupupRewardDoubled.activeSelf);
 			Assert.Equal (Doubled, GoogleAnalyticsV4.Hits.Contains ("Daily Reward / Reward Doubled"));
+
+			// Closed without collecting, the same day grants nothing more.
+			World.Load (1);
+			Assert.Equal (Doubled ? 100 : 50, PlayerPrefs.GetInt ("Credits"));
 		}
 	}
 

@@ -150,6 +150,12 @@ public class Tool_Jobs_Tests {
 		Spline S = Walkthrough_Path (CT.Current_Track_Objs);
 		Assert.Equal ("_WalkthroughPath_0", S.name);
 		Assert.True (Math.Abs (S.GetPositionOnSpline (0.5f).z - 20f) < 0.001f);
+
+		// A first build with NextTrack set goes on to the next number.
+		CT = Track_Builder (5);
+		CT.NextTrack = true;
+		Engine.Run_Frame ();
+		Assert.Equal ("Track_1", CT.Track_Parent.name);
 	}
 
 	[Fact]
