@@ -17,7 +17,7 @@ public class Set_Cam_Angle : MonoBehaviour {
 		v.x = Default_X;
 		transform.localEulerAngles = v;
 
-		Target_Euler.x = 25;
+		Target_Euler.x = Default_X;
 	}
 
 	void OnTriggerEnter(Collider C)
