@@ -28,33 +28,33 @@ public class Start_Game : MonoBehaviour {
 
 		int selectedball = PlayerPrefs.GetInt ("Selected_Ball", 1);
 
-		int selctedmeshindex = 0;
+		int selectedmeshindex = 0;
 		int selectedtextureindex = 0;
 
 		// Selected_Ball 1..28 maps to mesh (n-1) % 7 and texture (n-1) / 7, e.g. 10 gives mesh 2
 		// and texture 1. Values outside fall back to mesh 0 and texture 0.
 		if(selectedball >= 1 && selectedball <=7)
 		{
-			selctedmeshindex = selectedball - 1;
+			selectedmeshindex = selectedball - 1;
 			selectedtextureindex = 0;		
 		}
 		else if(selectedball >= 8 && selectedball <=14)
 		{
-			selctedmeshindex = selectedball - 7 - 1;
+			selectedmeshindex = selectedball - 7 - 1;
 			selectedtextureindex = 1;
 		}
 		else if(selectedball >= 15 && selectedball <=21)
 		{
-			selctedmeshindex = selectedball - 14 - 1;
+			selectedmeshindex = selectedball - 14 - 1;
 			selectedtextureindex = 2;
 		}
 		else if(selectedball >= 22 && selectedball <=28)
 		{
-			selctedmeshindex = selectedball - 21 - 1;
+			selectedmeshindex = selectedball - 21 - 1;
 			selectedtextureindex = 3;
 		}
 
-		Ball.GetComponent<MeshFilter> ().mesh = Ball_Meshes[selctedmeshindex];
+		Ball.GetComponent<MeshFilter> ().mesh = Ball_Meshes[selectedmeshindex];
 		Ball.GetComponent<Renderer> ().material.mainTexture = T_Balls [selectedtextureindex];
 
 		Ball.transform.position = Start_Pos.position;
